@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class callDadNotif1 : MonoBehaviour
+{
+    notifCallerEP2 notifCallerScript;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Requires an object tagged "GM" carrying notifCallerEP2; the texts in aydanTexts1 start
+        // hidden here.
+        notifCallerScript = GameObject.FindGameObjectWithTag("GM").GetComponent<notifCallerEP2>();
+        foreach(GameObject g in notifCallerScript.aydanTexts1){
+            if(g.activeSelf){
+                g.SetActive(false);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Only objects tagged "Car" pass, and nothing happens then.
+    /// </summary>
+    private void OnTriggerEnter(Collider other) {
+        if(other.tag == "Car"){
+        }
+    }
+}
