@@ -1,0 +1,27 @@
+// Stand-in for Lean GUI's LeanPulse: a pulse shows the notification banner, which hides again after TimeInterval seconds.
+using UnityEngine;
+
+namespace Lean.Gui
+{
+    public class LeanPulse : MonoBehaviour
+    {
+        public GameObject Banner;        // the banner shown; its own gameObject when left empty
+        public float TimeInterval = 3f;  // seconds shown, in unscaled time
+        public float RemainingTime;
+
+        GameObject Target => Banner != null ? Banner : gameObject;
+
+        public void Pulse()
+        {
+            RemainingTime = TimeInterval;
+            Target.SetActive(true);
+        }
+
+        void Update()
+        {
+            if (RemainingTime <= 0) return;
+            RemainingTime -= Time.unscaledDeltaTime;
+            if (RemainingTime <= 0) Target.SetActive(false);
+        }
+    }
+}

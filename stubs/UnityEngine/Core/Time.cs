@@ -1,0 +1,15 @@
+// Stand-in for UnityEngine's Time (simulated time, advanced by Host.Frame).
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static double timeD, unscaledD;
+        public static float time => (float)timeD;
+        public static float unscaledTime => (float)unscaledD;
+        public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get; internal set; }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine's Shader (only a name, so that a Material can be made).
+namespace UnityEngine
+{
+    public sealed class Shader : Object
+    {
+        Shader() { }
+        public static Shader Find(string name) => new Shader { name = name };
+    }
+}
