@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Animations.Rigging;
 using UnityEngine.Audio;
+using UnityStandardAssets.Characters.FirstPerson;
 /// <summary>
 /// Runs the final sequence: the creeper walks to the door, says hello, knocks and slams, breaks in,
 /// then searches the room or chases the player into a jumpscare and back to the menu.

@@ -73,15 +73,15 @@ public class Oven : MonoBehaviour
                 }
                 else if(foodScript.foodInHand == true && cooking == false && foodScript.foodCooked == true)
                 {
-                    sub.ShowSubAndClose(Soltalix.getText("Food was already warm"));
+                    sub.ShowSubAndClose(Defto.getText("Food was already warm"));
                 }
                 else if(cooking == true)
                 {
-                    sub.ShowSubAndClose(Soltalix.getText("Food was heating up"));
+                    sub.ShowSubAndClose(Defto.getText("Food was heating up"));
                 }
                 else if(foodScript.foodInHand == false && cooking == false && foodScript.foodCooked == false)
                 {
-                    sub.ShowSubAndClose(Soltalix.getText("I needed to warm the food up"));
+                    sub.ShowSubAndClose(Defto.getText("I needed to warm the food up"));
                 }
             }
         }
@@ -94,9 +94,9 @@ public class Oven : MonoBehaviour
             foodScript.GetFoodInHand();
             ovenLight.SetActive(false);
             cooking = false;
-            sub.ShowSubAndClose(Soltalix.getText("Food was nice and hot, I liked watching TV while I ate"), 5);
+            sub.ShowSubAndClose(Defto.getText("Food was nice and hot, I liked watching TV while I ate"), 5);
             print("food should be in hand");
-            crouchText.text = Soltalix.getText("[G] to Throw");
+            crouchText.text = Defto.getText("[G] to Throw");
             crouchText.enabled = true;
 
             clickSource.clip = ovenTake;

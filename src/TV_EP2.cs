@@ -12,6 +12,7 @@ public class TV_EP2 : MonoBehaviour
     public AudioSource clickSound;
     public AudioClip turnOn, turnOff;
     private bool turnedOn;
+    public bool on => turnedOn;
 
     // Start is called before the first frame update
     void Start()

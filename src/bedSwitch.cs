@@ -16,7 +16,7 @@ public class bedSwitch : MonoBehaviour
     public Image blackPanel;
     public GameObject helloGranpa;
     public Door roomDoor;
-    public typewriterEffect timeText;
+    public dialogueType timeText;
 
     public bool darkScene;
     public float blackFadeTime = 1f;

@@ -18,7 +18,7 @@ public class bedSwitchDark : MonoBehaviour
     public Image blackPanel;
     public GameObject helloGranpa;
     public Door roomDoor;
-    public typewriterEffect timeText;
+    public dialogueType timeText;
     public AudioSource ambience;
     public AudioSource horrorBuilder;
     public bool darkScene;

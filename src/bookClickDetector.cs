@@ -17,10 +17,10 @@ public class bookClickDetector : MonoBehaviour
     private showThisSub sub;
     public AudioClip hm;
     public AudioClip hah;
-    public homeworkDesk desk;
+    public sofaSwitch desk;
     public TextMeshProUGUI timeText;
     public Material afterHomeworkSkybox;
-    public tvScript tv;
+    public TV_EP2 tv;
 
     public Color dirLightColorAfterHomework;
     public Light dirLight;
@@ -53,14 +53,14 @@ public class bookClickDetector : MonoBehaviour
                 {
                     // The first click while sitting plays "hm" and sets hmDone; later clicks play
                     // "hah" instead.
-                    if (!hmDone && desk.sitting)
+                    if (!hmDone && desk.sitBool)
                     {
                         sub.ShowSubAndClose(Defto.getText("I did have homework that night but I was too hungry to do it right after waking up"), 5f);
                         source.PlayOneShot(hm, .2f);
                         hmDone = true;
                         return;
                     }
-                    else if (hmDone && desk.sitting)
+                    else if (hmDone && desk.sitBool)
                     {
                         sub.ShowSubAndClose(Defto.getText("I really did have to do homework but as I said I had to eat something first..."), 5f);
                         source.PlayOneShot(hah, .2f);
@@ -104,7 +104,7 @@ public class bookClickDetector : MonoBehaviour
 
         blackPanel.CrossFadeAlpha(1.0f, 1.5f, true);
         yield return new WaitForSeconds(4f);
-        timeText.gameObject.GetComponent<typewriterEffect>().StartTyping(Defto.getText("12:38 AM"));
+        timeText.gameObject.GetComponent<dialogueType>().StartTyping(Defto.getText("12:38 AM"));
         yield return new WaitForSeconds(5f);
         sub.ShowSubAndClose(Defto.getText("I got done with the homework for the day in about a few hours"), 5f);
         yield return new WaitForSeconds(3f);

@@ -224,7 +224,7 @@ public class carBreakdownEventManager : MonoBehaviour
         // Sky and fog change while the screen is still black, so the switch is hidden.
         RenderSettings.skybox = skyboxAfterBreakdown;
         RenderSettings.fogColor = fogColorAfterBreakdown;
-        timeText.gameObject.GetComponent<typewriterEffect>().StartTyping(CYDARIALocalizedText.GetLocalizedText("ep2_Controls", "18MinsLater"));
+        timeText.gameObject.GetComponent<dialogueType>().StartTyping(CYDARIALocalizedText.GetLocalizedText("ep2_Controls", "18MinsLater"));
         //time changed
         yield return new WaitForSeconds(5);
         yield return new WaitForSeconds(3f);
@@ -250,7 +250,7 @@ public class carBreakdownEventManager : MonoBehaviour
         RenderSettings.fogColor = fogColorAfterBreakdown;
         car.HeadLightsOff();
         car.TurnOnBreakdownLights();
-        timeText.gameObject.GetComponent<typewriterEffect>().StartTyping(CYDARIALocalizedText.GetLocalizedText("ep2_Controls", "20MinsLater"));
+        timeText.gameObject.GetComponent<dialogueType>().StartTyping(CYDARIALocalizedText.GetLocalizedText("ep2_Controls", "20MinsLater"));
         //time changed
         yield return new WaitForSeconds(5);
         yield return new WaitForSeconds(3f);

@@ -36,7 +36,7 @@ public class food : MonoBehaviour
     bool threw;
     int currentLCount;
 
-    public tvScript tv;
+    public TV_EP2 tv;
     showThisSub sub;
     gameManager gm;
     public bool throwable;

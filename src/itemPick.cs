@@ -18,7 +18,7 @@ public class itemPick : MonoBehaviour
     public Transform itemHere;
     public Transform playerCam;
     public cashier cashierScript;
-    public storeDoor storeDoor;
+    public isPlayerHere storeDoor;
     public GameObject currentItem;
     TextMeshProUGUI controlsText;
     [HideInInspector]
@@ -40,7 +40,7 @@ public class itemPick : MonoBehaviour
 
     public enum currentItemType
     {
-        StoreItem, BootItem, BuyItem
+        StoreItem, BootItem, BuyItem, petFood
     }
     public currentItemType _currentItemType;
 
@@ -108,7 +108,7 @@ public class itemPick : MonoBehaviour
 
                     // Picking up an item outside the store shows the stealing line and unlocks
                     // SHOPLIFT once per run.
-                    if (!storeDoor.inStore)
+                    if (!storeDoor.playerHere)
                     {
                         if (stealingSaid == false)
                         {
