@@ -1,0 +1,93 @@
+using System;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine's stand-in keeps global state, as the engine does: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Builds a scene in code as the editor would: objects are made under an inactive root, wired, and
+/// woken together by Play(); then the test steps frames, sets input and clicks through the main camera.
+/// </summary>
+public static class Scene
+{
+    public static GameObject Root;
+
+    public static void New()
+    {
+        Host.Reset();
+        Root = new GameObject("scene");
+        Root.SetActive(false);
+    }
+
+    public static void Play() => Root.SetActive(true);
+
+    public static GameObject Make(string name, string tag = null, Vector3 position = default, Transform parent = null)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent ?? Root.transform, false);
+        go.transform.position = position;
+        if (tag != null) go.tag = tag;
+        return go;
+    }
+
+    public static T Add<T>(string name, string tag = null, Vector3 position = default, Transform parent = null) where T : Component
+        => Make(name, tag, position, parent).AddComponent<T>();
+
+    public static RectTransform Rect(string name, float x, float y, Transform parent = null)
+    {
+        var go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(parent ?? Root.transform, false);
+        var rt = (RectTransform)go.transform;
+        rt.anchoredPosition = new Vector2(x, y);
+        return rt;
+    }
+
+    public static AudioClip Clip(string name, float length = 1f) => AudioClip.Create(name, (int)(length * 1000), 1, 1000, false);
+
+    public static AudioSource Sound(string name, float length = 1f, Transform parent = null)
+    {
+        var s = Add<AudioSource>(name, parent: parent);
+        s.clip = Clip(name, length);
+        return s;
+    }
+
+    /// <summary>The subtitle line, as the game's canvas holds it.</summary>
+    public static showThisSub Subtitles(Transform parent = null)
+    {
+        var go = Make("subtitles", parent: parent);
+        go.AddComponent<TextMeshProUGUI>();
+        return go.AddComponent<showThisSub>();
+    }
+
+    public static Camera MainCamera(Vector3 position, Transform parent = null)
+    {
+        var cam = Add<Camera>("Main Camera", "MainCamera", position, parent);
+        return cam;
+    }
+
+    /// <summary>Turns the main camera at a point and clicks there (Fire1 down for one frame).</summary>
+    public static void Click(Vector3 at, string button = "Fire1")
+    {
+        Camera.main.transform.LookAt(at);
+        Host.MousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+        Host.Press(button);
+        Host.Frame();
+        Host.Release(button);
+        Host.Frame();
+    }
+
+    public static void Tap(KeyCode key)
+    {
+        Host.Press(key);
+        Host.Frame();
+        Host.Release(key);
+        Host.Frame();
+    }
+
+    public static string Line(showThisSub sub) => sub.GetComponent<TextMeshProUGUI>().enabled ? sub.GetComponent<TextMeshProUGUI>().text : null;
+
+    public static string Text(string table, string key) => CYDARIALocalizedText.GetLocalizedText(table, key);
+}
