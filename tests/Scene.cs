@@ -14,10 +14,12 @@ using Xunit;
 public static class Scene
 {
     public static GameObject Root;
+    static AudioSource sfx;
 
     public static void New()
     {
         Host.Reset();
+        sfx = null;
         Root = new GameObject("scene");
         Root.SetActive(false);
     }
@@ -85,6 +87,30 @@ public static class Scene
         Host.Frame();
         Host.Release(key);
         Host.Frame();
+    }
+
+    /// <summary>The game manager as the scenes wire it (tagged GM), in test mode unless asked.</summary>
+    public static gameManager GM(bool test = true)
+    {
+        var gm = Add<gameManager>("GM", "GM");
+        gm.test = test;
+        gm.turnOnCanvas = new GameObject[0];
+        gm.introBlackPanel = Add<Image>("intro black panel");
+        gm.blackPanel = Add<Image>("black panel");
+        gm.blackPanel2 = Add<Image>("black panel 2");
+        gm.introCanvas = Make("intro canvas");
+        gm.dialogueUI = Make("dialogue UI");
+        gm.mixer = new UnityEngine.Audio.AudioMixer();
+        return gm;
+    }
+
+    /// <summary>A typewriter text, with the DialogueSFX source it looks for.</summary>
+    public static dialogueType Typer(string name = "typed text", Transform parent = null)
+    {
+        if (sfx == null) (sfx = Sound("DialogueSFX")).tag = "DialogueSFX";
+        var go = Make(name, parent: parent);
+        go.AddComponent<TextMeshProUGUI>();
+        return go.AddComponent<dialogueType>();
     }
 
     public static string Line(showThisSub sub) => sub.GetComponent<TextMeshProUGUI>().enabled ? sub.GetComponent<TextMeshProUGUI>().text : null;

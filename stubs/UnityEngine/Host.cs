@@ -23,6 +23,8 @@ namespace UnityEngine
         // A fresh world: no objects, time 0, no input, no records.
         public static void Reset()
         {
+            // The old world is unloaded as a scene is, so that its scripts' OnDisable unhooks their events.
+            foreach (var go in GameObject.all.Where(g => g.transform.parent == null).ToArray()) PlayerLoop.DestroyNow(go);
             foreach (var go in GameObject.all) { go.destroyed = go.dying = true; go.components.ForEach(c => c.destroyed = c.dying = true); }
             GameObject.all.Clear();
             PlayerLoop.coroutines.Clear(); PlayerLoop.invokes.Clear(); PlayerLoop.destroys.Clear();
@@ -142,7 +144,7 @@ namespace UnityEngine
             }
         }
 
-        static void DestroyNow(Object obj)
+        internal static void DestroyNow(Object obj)
         {
             if (!obj) return;
             if (obj is GameObject go)
