@@ -16,11 +16,9 @@ public class callDadNotif1 : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Only objects tagged "Car" pass, and nothing happens then.
-    /// </summary>
     private void OnTriggerEnter(Collider other) {
         if(other.tag == "Car"){
+            notifCallerScript.DadNotification1();
         }
     }
 }
