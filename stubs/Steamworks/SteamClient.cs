@@ -7,12 +7,14 @@ namespace Steamworks
     {
         public static bool IsValid { get; private set; }
         public static readonly HashSet<string> Unlocked = new HashSet<string>();
+        // Record: how many times callbacks were run.
+        public static int Callbacks { get; private set; }
 
         public static void Init(uint appid, bool asyncCallbacks = true) => IsValid = true;
-        public static void RunCallbacks() { }
+        public static void RunCallbacks() => Callbacks++;
         public static void Shutdown() => IsValid = false;
 
-        public static void ResetState() { IsValid = false; Unlocked.Clear(); }
+        public static void ResetState() { IsValid = false; Unlocked.Clear(); Callbacks = 0; }
     }
 }
 
@@ -25,7 +27,6 @@ namespace Steamworks.Data
 
         public bool Trigger(bool apply = true)
         {
-            if (!SteamClient.IsValid) return false;
             SteamClient.Unlocked.Add(Identifier);
             return true;
         }

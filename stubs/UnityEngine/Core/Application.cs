@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Application
     {
-        public static void Quit() => Host.Quit = true;
+        public static void Quit() { Host.Quit = true; PlayerLoop.Call("OnApplicationQuit"); }
         public static void OpenURL(string url) => Host.OpenedUrls.Add(url);
     }
 }
