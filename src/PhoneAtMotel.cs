@@ -121,8 +121,7 @@ public class PhoneAtMotel : MonoBehaviour
         RaycastHit hit;//make the raycast hit possibilities
 
 
-        // distance is never assigned in this class, so it keeps its default of 0 and this range
-        // check always passes.
+        distance = Vector3.Distance(transform.position, player.transform.position);
         if (Input.GetButtonDown("Fire1") && distance < 2f)//if the user clicks the mouse
         {
             if (Physics.Raycast(ray, out hit) && hit.collider.gameObject == this.gameObject)
