@@ -314,7 +314,7 @@ public class carEP2 : MonoBehaviour
                 {
                     if (itemPickScript.inHand) 
                     {
-                        if (itemPickScript._currentItemType == itemPick.currentItemType.BootItem || itemPickScript._currentItemType == itemPick.currentItemType.BuyItem)
+                        if (itemPickScript._currentItemType == itemPick.currentItemType.StoreItem || itemPickScript._currentItemType == itemPick.currentItemType.BootItem || itemPickScript._currentItemType == itemPick.currentItemType.BuyItem)
                         {
                             sub.ShowSubAndClose(CYDARIALocalizedText.GetLocalizedText("ep2_subs", "CouldPutThatInBoot"));
                             return;
@@ -530,8 +530,8 @@ public class carEP2 : MonoBehaviour
         carRB.MoveRotation(carRB.rotation * newRot);
 
         // The wheel banks by input times the absolute force times 9 degrees, eased toward its
-        // target. x and y here are quaternion components, not angles.
-        Quaternion localWheelRot = Quaternion.Euler(steeringHandle.localRotation.x, steeringHandle.localRotation.y, handBank * -3f);
+        // target.
+        Quaternion localWheelRot = Quaternion.Euler(steeringHandle.localEulerAngles.x, steeringHandle.localEulerAngles.y, handBank * -3f);
         steeringHandle.localRotation = Quaternion.Lerp(steeringHandle.localRotation, localWheelRot, 6 * Time.fixedDeltaTime);
     }
 
@@ -586,7 +586,7 @@ public class carEP2 : MonoBehaviour
     private void HandleSpeedPointer()
     {
         // The needle rests at -96.5 degrees and turns one degree per unit of speed.
-        Quaternion localWheelRot = Quaternion.Euler(speedPointer.localRotation.x, speedPointer.localRotation.y, -96.5f - speed);
+        Quaternion localWheelRot = Quaternion.Euler(speedPointer.localEulerAngles.x, speedPointer.localEulerAngles.y, -96.5f - speed);
         speedPointer.localRotation = Quaternion.Lerp(speedPointer.localRotation, localWheelRot, 2 * Time.fixedDeltaTime);
     }
 
