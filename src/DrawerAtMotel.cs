@@ -35,8 +35,7 @@ public class DrawerAtMotel : MonoBehaviour
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
 
-        // distance is never assigned here, so it stays 0 and this range check always passes;
-        // clicks are gated only by the raycast hit.
+        distance = Vector3.Distance(transform.position, player.transform.position);
         if (Input.GetButtonDown("Fire1") && distance < 2)
         {
             if (Physics.Raycast(ray, out hit))

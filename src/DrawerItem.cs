@@ -48,6 +48,7 @@ public class DrawerItem : MonoBehaviour
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
 
+        distance = Vector3.Distance(transform.position, player.transform.position);
         if (Input.GetButtonDown("Fire1") && distance < 2)
         {
             if (Physics.Raycast(ray, out hit))
