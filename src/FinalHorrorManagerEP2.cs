@@ -414,11 +414,12 @@ public class FinalHorrorManagerEP2 : MonoBehaviour
                     || (isBigSmashKnocks && _currentKnock == CurretKnock.slams))
                 {
                     StartCoroutine(PlayHellos());
+                    yield break;
                 }
             }
         }
-        // This clears after the wait, so while a wait is pending ConvoEnded sees the chain running
-        // and does not start a second one.
+        // This clears only when the chain ends, so while a wait is pending ConvoEnded sees the chain
+        // running and does not start a second one.
         knocksCoroutineRunning = false;
     }
 
