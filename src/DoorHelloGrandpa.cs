@@ -72,6 +72,7 @@ public class DoorHelloGrandpa : MonoBehaviour {
 				gameObject.GetComponent<Animation>().Play("DoorOpenInv");
 				opened = true;
 				doorSource.PlayOneShot(doorOpen);
+				jumpscareCube.DoorOpened();
 
 			}
 
