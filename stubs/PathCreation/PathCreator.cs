@@ -36,7 +36,6 @@ namespace PathCreation
                 cumulative[i] = cumulative[i - 1] + Vector3.Distance(points[i - 1], points[i]);
         }
 
-        public int NumPoints => points.Length;
         public float length => points.Length == 0 ? 0 : cumulative[points.Length - 1];
         public Vector3 GetPoint(int index) => points[index];
 

@@ -15,7 +15,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public bool CompareTag(string t) => gameObject.CompareTag(t);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public void SendMessage(string methodName, object value = null)
         {
             foreach (var b in gameObject.components.OfType<Behaviour>().ToArray())
@@ -49,7 +48,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopCoroutine(string methodName) =>
             PlayerLoop.StopCoroutines(c => c.owner == this && c.root.GetType().Name.StartsWith("<" + methodName + ">"));
-        public void StopAllCoroutines() => PlayerLoop.StopCoroutines(c => c.owner == this);
 
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>

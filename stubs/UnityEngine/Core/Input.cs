@@ -24,13 +24,11 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; internal set; } = center;
         public static bool GetKey(KeyCode key) => keys.held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => keys.down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => keys.up.Contains(key);
         public static bool GetButton(string name) => buttons.held.Contains(name);
         public static bool GetButtonDown(string name) => buttons.down.Contains(name);
         public static bool GetButtonUp(string name) => buttons.up.Contains(name);
         public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0f;
         public static bool anyKey => keys.held.Count > 0 || buttons.held.Count > 0;
-        public static bool anyKeyDown => keys.down.Count > 0 || buttons.down.Count > 0;
 
         internal static void NextFrame() { keys.NextFrame(); buttons.NextFrame(); }
         internal static void Clear() { keys.Clear(); buttons.Clear(); axes.Clear(); mousePosition = center; }

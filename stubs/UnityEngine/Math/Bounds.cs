@@ -32,7 +32,6 @@ namespace UnityEngine
             distance = tMin;
             return tMin <= tMax;
         }
-        public bool IntersectRay(Ray ray) => IntersectRay(ray, out _);
 
         public override string ToString() => $"Center: {center}, Extents: {extents}";
     }

@@ -1,11 +1,5 @@
-// Stand-in for UnityEngine.UI's Button (a click is its onClick event, invoked by whoever clicks).
-using UnityEngine.Events;
-
+// Stand-in for UnityEngine.UI's Button (the menu names it; a button's click is the test calling the method it is wired to).
 namespace UnityEngine.UI
 {
-    public class Button : MonoBehaviour
-    {
-        public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-    }
+    public class Button : MonoBehaviour { }
 }

@@ -1,15 +1,5 @@
-// Stand-in for UnityEngine.Events' UnityEvent and UnityAction (a list of listeners).
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.Events' UnityEvent (the scripts only name its namespace; nothing invokes it here).
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
-    public class UnityEvent
-    {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-        public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
-    }
+    public class UnityEvent { }
 }
