@@ -73,7 +73,7 @@ public class TrafficTests
         sv.gameObject.AddComponent<AudioSource>().clip = Clip("van start");
         sv.pathCreator = Path(150); sv.speed = 10; sv.headLights = Make("lights");
         var van = Box("van", V(5, 5), 2).AddComponent<BadGuysVan>();
-        (sv.van = van.gameObject).AddComponent<Rigidbody>();
+        (sv.van = van.gameObject).AddComponent<Rigidbody>(); van.gameObject.AddComponent<Animation>();
         van.AS = Sound("crash"); van.engineAS = Sound("engine"); van.engineAS.volume = 0.8f;
         var bad = Box("bad guy", V(9, 0), tag: "BadGuy").AddComponent<GasStationBadGuy>();
         var run = bad.gameObject.AddComponent<AudioSource>(); run.clip = Clip("run", 99); bad.van = van.transform;
@@ -93,7 +93,9 @@ public class TrafficTests
         gm.isDead = false; Run(9.1f); Hit();
         Assert.False(sv.headLights.activeSelf || Line(sub) != null);
         Assert.Equal(2, van.AS.played.Count);
-        Run(7);
+        gm.isDead = true; Tap(KeyCode.V);
+        Assert.True(van.transform.position == Vector3.zero && sv.headLights.activeSelf);
+        gm.isDead = false; Run(7);
         Assert.False(van);
     }
 
@@ -188,5 +190,19 @@ public class TrafficTests
         m.AcceleratePickupTruck(); Run(8);
         Assert.InRange(m.speed, 5.2f, 5.215f);
         Assert.Equal(new[] { "EP2 Motel Scene" }, LoadedScenes);
+    }
+
+    [Fact]
+    public void ThePickupTruckMovesWhileThePlayerLivesTillItsPathEnd()
+    {
+        New();
+        var gm = GM(); var m = gm.gameObject.AddComponent<carBreakdownEventManager>();
+        var t = m.pickupTruck = Make("truck"); m.pathCreator = Path(10); m.speed = 5; m.spawnTruckAtStart = true;
+        Play(); Frame(); gm.isDead = true; m.AcceleratePickupTruck(); Run(1);
+        Assert.Equal(Vector3.zero, t.transform.position);
+        gm.isDead = false; Run(1.8f);
+        Assert.InRange(t.transform.position.z, 9f, 9.9f);
+        Run(0.2f);
+        Assert.False(t);
     }
 }
