@@ -100,6 +100,7 @@ public class FinalHorrorTests
         var a = f.flashLight.GetComponent<AudioSource>();
         var l = f.flashLight.GetComponent<Light>();
         var seen = f.flashViewTrigger.transform.position;
+        Scene.Tap(KeyCode.F); Assert.False(f.flashReady);
         f.flashReady = true;
         R(1); Assert.Empty(a.played);
         Look(seen); Assert.Single(a.played);
@@ -113,6 +114,8 @@ public class FinalHorrorTests
         Look(seen);
         Scene.Tap(KeyCode.F);
         R(2.7f); Assert.True(h.creeperOnDoor.activeSelf);
+        Scene.Tap(KeyCode.K);
+        Assert.True(h.roomDoor.doorCode == "DEADASS SLAMS" && h.creeperOnDoor.GetComponent<AudioSource>().played.Last() == h.bigSmashKnocks[0] && h.roomDoor.GetComponent<Animation>().played.Last() == "BigDoorSlam");
     }
 
     [Fact]
@@ -122,6 +125,7 @@ public class FinalHorrorTests
         var h = Build(false);
         var a = h.creeperOnDoor.GetComponent<AudioSource>();
         h.Perform();
+        Scene.Tap(KeyCode.K);
         R(2); Assert.True(At(h, h.atDoor, 1) && a.played.Count == 1);
         for (int i = 0; i < 1000 && a.played.Count < 3; i++) Host.Frame();
         Assert.True(a.played[1] == h.lightThud && h.roomDoor.doorCode == null && h.horrorAmbienceAfterHello.played.Count == 0);
@@ -157,6 +161,7 @@ public class FinalHorrorTests
     public void HiddenPlayerSearchEndsWithJoe()
     {
         var h = BreakIn(false, true);
+        Scene.Tap(KeyCode.J);
         R(6.2f); Assert.True(At(h, h.creeperLookHere1, 9));
         R(13); Assert.True(At(h, h.creeperLookHere2, 10));
         R(11); Assert.True(At(h, h.creeperLookHere3, 9));
@@ -167,6 +172,10 @@ public class FinalHorrorTests
         h = BreakIn(true, true);
         R(6.2f); Assert.True(At(h, h.creeperLookHere1, 10));
         R(8); Assert.True(At(h, h.creeperLookHere3, 9));
+
+        h = BreakIn(true, true);
+        Scene.Tap(KeyCode.J);
+        R(5.1f); Assert.True(h.joeSneak.activeSelf && !h.searching);
     }
 
     [Fact]
@@ -227,12 +236,13 @@ public class FinalHorrorTests
         Scene.New();
         var joe = Scene.Add<JoeSneak>("joe");
         joe.gameObject.SetActive(false);
-        var a = A<outroSubChain>(Scene.Add<TextMeshProUGUI>("outro 1").gameObject);
-        var b = A<outroSubChain>(Scene.Add<TextMeshProUGUI>("outro 2").gameObject);
+        var a = A<outroSubChain>(Scene.Add<TextMeshProUGUI>("outro 1", "IntroSubText").gameObject);
+        var b = A<outroSubChain>(Scene.Add<TextMeshProUGUI>("outro 2", "IntroSubText").gameObject);
         typeof(outroSubChain).GetField("nextText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(a, b.gameObject);
         joe.firstText = a;
         b.joeSneak = joe;
         b.autoNextTime = 2;
+        b.clearTextsBefore = true;
         string Shown() => $"{a.GetComponent<TextMeshProUGUI>().enabled} {b.GetComponent<TextMeshProUGUI>().enabled}";
         Scene.Play();
         R(0.02f);
@@ -241,7 +251,7 @@ public class FinalHorrorTests
         Host.Press(KeyCode.Space);
         R(0.5f); Assert.Equal("True False", Shown());
         Host.Release(KeyCode.Space);
-        R(0.02f); Assert.Equal("True True", Shown());
+        R(0.02f); Assert.Equal("False True", Shown());
         R(1.9f); Assert.Empty(Host.LoadedScenes);
         R(0.2f); Assert.Equal(new[] { "credits scene" }, Host.LoadedScenes);
     }
