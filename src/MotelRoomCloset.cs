@@ -20,8 +20,8 @@ public class MotelRoomCloset : MonoBehaviour
     public bool opened;
     // Cleared once the closet may no longer be used; clicks are then ignored.
     public bool active = true;
-    bool playerInside;
-    public bool isHiding => playerInside && !opened;
+    // The closet's trigger zone (an isPlayerHere on the same object) knows whether the player is inside.
+    public bool isHiding => GetComponent<isPlayerHere>().playerHere && !opened;
 
     void Start()
     {
@@ -57,17 +57,5 @@ public class MotelRoomCloset : MonoBehaviour
                     OpenDoor();
             }
         }
-    }
-
-    private void OnTriggerEnter(Collider other)
-    {
-        if (other.gameObject.tag == "Player")
-            playerInside = true;
-    }
-
-    private void OnTriggerExit(Collider other)
-    {
-        if (other.gameObject.tag == "Player")
-            playerInside = false;
     }
 }

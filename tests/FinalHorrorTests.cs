@@ -52,7 +52,7 @@ public class FinalHorrorTests
         Box(h.jumpcareCollider = M("at door zone", V(0, 1, -1.3f)), V(2, 2, 0.6f), true);
         h.playerHereAtDoor = A<isPlayerHere>(h.jumpcareCollider);
         var k = h.closetScript = A<MotelRoomCloset>(M("closet", V(4, 1, 1)));
-        Box(k.gameObject, Vector3.one, true); A<Animation>(k.gameObject); A<AudioSource>(k.gameObject); k.player = p;
+        Box(k.gameObject, Vector3.one, true); A<Animation>(k.gameObject); A<AudioSource>(k.gameObject); A<isPlayerHere>(k.gameObject); k.player = p;
         h.creeperLookHere1 = M("look 1", V(1, 0, 1.5f)).transform; h.creeperLookHere2 = M("look 2", V(-2, 0, 1.5f)).transform;
         h.creeperLookHere3 = M("look 3", V(2, 0, 1.5f)).transform;
         f.flashLight = M("flash"); A<Light>(f.flashLight); A<AudioSource>(f.flashLight).clip = Scene.Clip("flash");
