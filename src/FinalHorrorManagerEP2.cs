@@ -72,6 +72,7 @@ public class FinalHorrorManagerEP2 : MonoBehaviour
     public AudioSource gutterSoundAS;
 
     public MotelRoomCloset closetScript;
+    public micProcess micProcess;
     public RigBuilder runingCreeperRig;
     [HideInInspector] public bool hauting;
     [HideInInspector] public bool searching;
@@ -185,6 +186,12 @@ public class FinalHorrorManagerEP2 : MonoBehaviour
         }
         else
         {
+            // A shout from the closet gives the player away.
+            if(searching && closetScript.isHiding && micProcess.shouted)
+            {
+                StopSearchAndHunt(true);
+            }
+
             if(searching)
             {
                 // Each look spot is reached when the agent is within 0.09 of its destination;

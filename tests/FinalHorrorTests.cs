@@ -57,8 +57,11 @@ public class FinalHorrorTests
         h.creeperLookHere3 = M("look 3", V(2, 0, 1.5f)).transform;
         f.flashLight = M("flash"); A<Light>(f.flashLight); A<AudioSource>(f.flashLight).clip = Scene.Clip("flash");
         f.flashViewTrigger = A<ViewTrigger>(M("flash seen", V(0, 1.6f, -4)));
+        var m = h.micProcess = A<micProcess>(A<micInput>(M("mic")).gameObject);
+        (m.fill, m.soundSlider) = (Scene.Add<Image>("fill"), Scene.Add<Slider>("slider"));
         Wire(h); Wire(f);
         Scene.Play();
+        Microphone.Feed(new float[128]);
         R(0.02f);
         return h;
     }
@@ -179,11 +182,11 @@ public class FinalHorrorTests
     }
 
     [Fact]
-    public void StopSearchAndHuntChases()
+    public void ShoutFromClosetEndsSearchInChase()
     {
         var h = BreakIn(true, true);
         R(2.1f);
-        h.StopSearchAndHunt(true);
+        Microphone.Feed(Enumerable.Repeat(0.5f, 128).ToArray());
         R(0.06f); Assert.False(h.hauting);
         R(0.1f); Assert.True(h.hauting && !h.closetScript.opened);
         R(0.4f); Assert.True(h.closetScript.opened);
