@@ -40,6 +40,7 @@ public class horrorEventsHandler : MonoBehaviour
     public isPlayerHere floorCreakPlayerHere;
     public isPlayerHere doorOpenPlayerHere;
     public isPlayerHere chaseIsPlayerHere;
+    public isPlayerHere hideRoomPlayerHere;
     public Door parentsDoor;
 
     public Door hideRoomDoor;
@@ -105,6 +106,8 @@ public class horrorEventsHandler : MonoBehaviour
             
         }
         
+        playerInHideRoom = hideRoomPlayerHere.playerHere;
+
         // once stops a new StillInHideRoom coroutine being started every frame while the player
         // stays in the hide room.
         if(once == false && playerInHideRoom == true && shatterDone == false)

@@ -13,7 +13,7 @@ public class HorrorEventsTests
     static GameObject M(float x = 0, float z = 0) { var s = Scene.Sound("o", 60); s.transform.position = new Vector3(x, 0, z); s.gameObject.AddComponent<Animation>(); return s.gameObject.AddComponent<Animator>().gameObject; }
     static T A<T>(float x = 0, float z = 0) where T : Component => M(x, z).AddComponent<T>();
     static AudioSource S() => M().GetComponent<AudioSource>();
-    // Each field gets a new object; zones at x 10 footsteps, 20 creak, 30 parents' door, 40 chase.
+    // Each field gets a new object; zones at x 10 footsteps, 20 creak, 30 parents' door, 40 chase, 50 hide room.
     static T Wire<T>(T o)
     {
         foreach (var f in typeof(T).GetFields())
@@ -58,12 +58,12 @@ public class HorrorEventsTests
     public void ParentsRoomThenHidingToTheEnding()
     {
         House();
-        var v = Wire(A<invaderSeenFromParents>(50, 10));
+        var v = Wire(A<invaderSeenFromParents>(60, 10));
         v.playerCamera = Cam;
-        Z<parentsRoomTrigger>(50).invader = v.invader;
+        Z<parentsRoomTrigger>(60).invader = v.invader;
         var s = Object.FindObjectOfType<showThisSub>();
         Look(180);
-        Go(50);
+        Go(60);
         Assert.StartsWith("don't ask me why", Scene.Line(s));
         Host.Run(4f);
         Assert.True(v.invader.enabled && PlayerPrefs.GetInt("InvaderSeen1") == 0);
@@ -71,14 +71,14 @@ public class HorrorEventsTests
         Host.Run(3.1f);
         Assert.True(PlayerPrefs.GetInt("InvaderSeen1") == 1 && v.GetComponent<Animator>().GetBool("Walk"));
         v.invader.enabled = false;
-        Go(-9); Go(50);
+        Go(-9); Go(60);
         Assert.False(v.invader.enabled || Scene.Line(s) != null);
         PlayerPrefs.SetInt("HasBeenDown", 1);
         PlayerPrefs.SetInt("ParentsRoomTextShown", 0);
-        Go(-9); Go(50);
+        Go(-9); Go(60);
         Assert.StartsWith("and then don't ask", Scene.Line(s));
 
-        H.playerInHideRoom = true;
+        Go(50);
         Host.Run(8.1f);
         Assert.True(H.litWindows[0].activeSelf && H.paulaWalking.activeSelf);
         Host.Run(3f);
