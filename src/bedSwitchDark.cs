@@ -51,7 +51,7 @@ public class bedSwitchDark : MonoBehaviour
             horrorBuilder.Play();
             roomDoor.enabled = false;
 
-            timeText.StartTyping(Defto.getText("1:16 AM"), 4f);
+            timeText.StartTyping(Defto.getText("1:16 AM"));
             mainPlayer.SetActive(false);
             bedPlayer.SetActive(true);
             ambience.Play();
@@ -104,7 +104,7 @@ public class bedSwitchDark : MonoBehaviour
             // The total hold before the time text appears is the fade plus 0.5 s, then 3 s more,
             // e.g. 4.5 s with a 1 s fade.
             yield return new WaitForSeconds(3f);
-            timeText.StartTyping(Defto.getText("1:16 AM"), 4f);
+            timeText.StartTyping(Defto.getText("1:16 AM"));
             yield return new WaitForSeconds(1f);
             
             ambience.Play();

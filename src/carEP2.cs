@@ -314,7 +314,7 @@ public class carEP2 : MonoBehaviour
                 {
                     if (itemPickScript.inHand) 
                     {
-                        if (itemPickScript._currentItemType == itemPick.currentItemType.StoreItem || itemPickScript._currentItemType == itemPick.currentItemType.BootItem || itemPickScript._currentItemType == itemPick.currentItemType.BuyItem)
+                        if (itemPickScript._currentItemType == itemPick.currentItemType.BootItem || itemPickScript._currentItemType == itemPick.currentItemType.BuyItem)
                         {
                             sub.ShowSubAndClose(CYDARIALocalizedText.GetLocalizedText("ep2_subs", "CouldPutThatInBoot"));
                             return;

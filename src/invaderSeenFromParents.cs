@@ -55,7 +55,7 @@ public class invaderSeenFromParents : MonoBehaviour
         onScreen = screenPoint.z > 0 && screenPoint.x > 0 && screenPoint.x < 1 && screenPoint.y > 0 && screenPoint.y < 1;
 
         // A new coroutine starts every frame this holds, until one of them sets InvaderSeen1 three
-        // seconds later.
+        // seconds later; only that first one acts.
         if (onScreen == true && PlayerPrefs.GetInt("InvaderSeen1") == 0 && parentsBedroomPlayerHere.playerHere == true)
         {
             StartCoroutine(StillLooking());
@@ -74,7 +74,7 @@ public class invaderSeenFromParents : MonoBehaviour
         yield return new WaitForSeconds(3f);
         // Only checks being on screen after the wait, not the whole time, and not whether the
         // player is still in the bedroom.
-        if(onScreen == true)
+        if(onScreen == true && PlayerPrefs.GetInt("InvaderSeen1") == 0)
         {
             PlayerPrefs.SetInt("InvaderSeen1", 1);
 

@@ -56,7 +56,7 @@ public class BedroomTests
     static void Space() { Scene.Tap(KeyCode.Space); Host.Run(1.6f); }
     static void Says(string key) => Assert.Equal(key == null ? null : Scene.Text("home", key), Scene.Line(S));
     static void Rot(Transform t, float x, float y) => Assert.True(Quaternion.Angle(Quaternion.Euler(x, y, 0), t.localRotation) < .1f);
-    static void Typed116() => Assert.Equal(Scene.Text("home", "1:16 AM"), Typed.GetComponent<TMPro.TextMeshProUGUI>().text);
+    static void Typed116() { var t = Typed.GetComponent<TMPro.TextMeshProUGUI>(); Assert.Equal((Scene.Text("home", "1:16 AM"), t.text.Length), (t.text, t.maxVisibleCharacters)); }
     static bool Filters => Fx.All(f => f.enabled);
     const string Wake = "i woke up at around 8 after a nap that evening";
 
@@ -155,8 +155,9 @@ public class BedroomTests
         Room(dark: true, test: false);
         Host.Run(4.6f);
         Assert.True(Builder.isPlaying);
+        Host.Run(1f);
         Typed116();
-        Host.Run(2f);
+        Host.Run(1f);
         Assert.True(Amb.isPlaying && Filters);
         Says("I got up to get some water");
         Host.Run(5f);
@@ -168,6 +169,7 @@ public class BedroomTests
     {
         Room(dark: true);
         Assert.True(BedP.activeSelf && Builder.isPlaying && Amb.isPlaying && Filters && !Main.activeSelf);
+        Host.Run(1f);
         Typed116();
         Says(null);
         Space(); ClickBed();

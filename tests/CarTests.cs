@@ -119,6 +119,12 @@ public class CarTests
         p.position = c.getOutHere.position;
         Click(c);
         Assert.Equal(S("BootItemCheckFail"), Line);
+        var food = Scene.Add<BoxCollider>("food", "StoreItem", new Vector3(3, 0, 1.5f));
+        c.mainPlayer.GetComponent<itemPick>().storeDoor = Scene.Add<isPlayerHere>("store");
+        Click(food); Host.Run(5.1f);
+        Click(c);
+        Assert.Null(Line);
+        Scene.Tap(KeyCode.G);
         Click(bag);
         Click(c);
         Assert.Equal(S("CouldPutThatInBoot"), Line);

@@ -69,7 +69,7 @@ public class HorrorEventsTests
         Assert.True(v.invader.enabled && PlayerPrefs.GetInt("InvaderSeen1") == 0);
         Look(0);
         Host.Run(3.1f);
-        Assert.True(PlayerPrefs.GetInt("InvaderSeen1") == 1 && v.GetComponent<Animator>().GetBool("Walk"));
+        Assert.True(PlayerPrefs.GetInt("InvaderSeen1") == 1 && v.GetComponent<Animator>().GetBool("Walk") && v.GetComponent<AudioSource>().played.Count == 1);
         v.invader.enabled = false;
         Go(-9); Go(60);
         Assert.False(v.invader.enabled || Scene.Line(s) != null);
