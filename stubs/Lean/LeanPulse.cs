@@ -5,23 +5,20 @@ namespace Lean.Gui
 {
     public class LeanPulse : MonoBehaviour
     {
-        public GameObject Banner;        // the banner shown; its own gameObject when left empty
         public float TimeInterval = 3f;  // seconds shown, in unscaled time
         public float RemainingTime;
-
-        GameObject Target => Banner != null ? Banner : gameObject;
 
         public void Pulse()
         {
             RemainingTime = TimeInterval;
-            Target.SetActive(true);
+            gameObject.SetActive(true);
         }
 
         void Update()
         {
             if (RemainingTime <= 0) return;
             RemainingTime -= Time.unscaledDeltaTime;
-            if (RemainingTime <= 0) Target.SetActive(false);
+            if (RemainingTime <= 0) gameObject.SetActive(false);
         }
     }
 }

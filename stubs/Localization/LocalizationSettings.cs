@@ -11,14 +11,11 @@ namespace UnityEngine.Localization
     {
         public string Code;
         public LocaleIdentifier(string code) { Code = code; }
-        public override string ToString() => Code;
     }
 
     public class Locale
     {
         public LocaleIdentifier Identifier;
-        public string LocaleName;
-        public override string ToString() => LocaleName;
     }
 }
 
@@ -70,7 +67,7 @@ namespace UnityEngine.Localization.Settings
                 locales = new LocalesProvider();
                 var rows = ReadCsv("locales.csv");
                 for (int i = 1; i < rows.Count; i++)
-                    locales.Locales.Add(new Locale { Identifier = new LocaleIdentifier(rows[i][0]), LocaleName = rows[i][1] });
+                    locales.Locales.Add(new Locale { Identifier = new LocaleIdentifier(rows[i][0]) });
                 return locales;
             }
         }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace PathCreation
 {
-    public enum EndOfPathInstruction { Loop, Reverse, Stop }
+    public enum EndOfPathInstruction { Loop, Stop }
 
     public class PathCreator : MonoBehaviour
     {
@@ -46,7 +46,7 @@ namespace PathCreation
             return Vector3.Lerp(points[i], points[i + 1], t);
         }
 
-        // Looks along the segment the distance falls on (its forward direction, also while reversing).
+        // Looks along the segment the distance falls on (its forward direction).
         public Quaternion GetRotationAtDistance(float dst, EndOfPathInstruction end = EndOfPathInstruction.Loop)
         {
             if (points.Length == 1) return Quaternion.identity;
@@ -59,12 +59,6 @@ namespace PathCreation
             float len = length;
             if (end == EndOfPathInstruction.Stop) dst = Math.Clamp(dst, 0, len);
             else if (len > 0 && end == EndOfPathInstruction.Loop) { dst %= len; if (dst < 0) dst += len; }
-            else if (len > 0)
-            {
-                dst %= 2 * len;
-                if (dst < 0) dst += 2 * len;
-                if (dst > len) dst = 2 * len - dst;
-            }
             int i = 0;
             while (i < points.Length - 2 && cumulative[i + 1] <= dst) i++;
             float seg = cumulative[i + 1] - cumulative[i];

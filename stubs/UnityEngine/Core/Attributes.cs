@@ -7,6 +7,6 @@ namespace UnityEngine
     public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
     public class HideInInspector : Attribute { }
     public class SerializeField : Attribute { }
-    public class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
+    public class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute(int minLines, int maxLines) { } }
     public class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour (messages found by name, coroutines, Invoke).
+// Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour (messages found by name, coroutines, InvokeRepeating).
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -13,7 +13,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-        public bool CompareTag(string t) => gameObject.CompareTag(t);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public void SendMessage(string methodName, object value = null)
         {
@@ -45,14 +44,9 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine);
         public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(c => c.owner == this && c.root == routine);
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(string methodName) =>
-            PlayerLoop.StopCoroutines(c => c.owner == this && c.root.GetType().Name.StartsWith("<" + methodName + ">"));
 
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, method = methodName, due = Time.timeD + time, rate = repeatRate });
-        public void CancelInvoke() => PlayerLoop.invokes.ForEach(i => i.cancelled |= i.owner == this);
         public void CancelInvoke(string methodName) => PlayerLoop.invokes.ForEach(i => i.cancelled |= i.owner == this && i.method == methodName);
 
         public static void print(object message) => Debug.Log(message);

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public static void Log(object message) => System.Console.WriteLine(message);
         public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true, live = true, keep;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Transform()) { }
         public GameObject(string name, params Type[] components)
             : this(name, components.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform())
@@ -32,7 +31,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public bool activeSelf => active;
         public bool activeInHierarchy => !dying && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {

@@ -37,30 +37,19 @@ namespace UnityEngine
         public static Object FindObjectOfType(Type type) =>
             GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null, true);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            var src = original as GameObject ?? ((Component)(Object)original).gameObject;
-            return Clone(original, src, parent, instantiateInWorldSpace ? src.transform.position : src.transform.localPosition,
-                instantiateInWorldSpace ? src.transform.rotation : src.transform.localRotation, false);
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            Instantiate(original, position, rotation, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
-            Clone(original, original as GameObject ?? ((Component)(Object)original).gameObject, parent, position, rotation, true);
+            Clone(original, original as GameObject ?? ((Component)(Object)original).gameObject, parent, position, rotation);
 
         // Copies the hierarchy and its components, points references into the original hierarchy at the copies,
         // then wakes the copy as the original's active state says.
-        static T Clone<T>(T original, GameObject src, Transform parent, Vector3 pos, Quaternion rot, bool world) where T : Object
+        static T Clone<T>(T original, GameObject src, Transform parent, Vector3 pos, Quaternion rot) where T : Object
         {
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var root = CopyTree(src, map);
             root.name = src.name + "(Clone)";
             foreach (var c in map.Values.OfType<Component>().Where(c => !(c is Transform))) Remap(c, map);
             root.transform.Attach(parent);
-            if (world) { root.transform.position = pos; root.transform.rotation = rot; }
-            else { root.transform.localPosition = pos; root.transform.localRotation = rot; }
+            root.transform.position = pos; root.transform.rotation = rot;
             root.Sync();
             return (T)map[original];
         }

@@ -25,8 +25,8 @@ namespace UnityEngine
         }
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic, ContinuousSpeculative }
+    public enum ForceMode { Force }
+    public enum CollisionDetectionMode { ContinuousDynamic }
 
     // A body that moves by its velocity each fixed step unless kinematic (no gravity, no collision response).
     public class Rigidbody : Component
@@ -35,7 +35,6 @@ namespace UnityEngine
         public float mass { get; set; } = 1f;
         public Vector3 velocity { get; set; }
         public CollisionDetectionMode collisionDetectionMode { get; set; }
-        public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
         public void MovePosition(Vector3 p) => transform.position = p;
         public void MoveRotation(Quaternion r) => transform.rotation = r;
@@ -43,8 +42,7 @@ namespace UnityEngine
         {
             if (isKinematic) return;
             float dt = Time.fixedDeltaTime;
-            velocity += mode == ForceMode.Force ? force * dt / mass : mode == ForceMode.Acceleration ? force * dt
-                : mode == ForceMode.Impulse ? force / mass : force;
+            velocity += force * dt / mass;
         }
     }
 
@@ -53,8 +51,6 @@ namespace UnityEngine
         internal Collision(Collider other) => collider = other;
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
     }
 
     public static class Physics
@@ -74,13 +70,11 @@ namespace UnityEngine
                 var b = c.bounds;
                 if (b.Contains(ray.origin) || !b.IntersectRay(ray, out float d) || d > maxDistance) continue;
                 maxDistance = d;
-                hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(d), distance = d };
+                hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(d) };
                 found = true;
             }
             return found;
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -1) =>
-            Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
 
         // One fixed step: bodies move, then overlapping pairs get OnTriggerEnter/Stay/Exit or OnCollisionEnter.
         internal static void Step()

@@ -4,6 +4,5 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) { Host.LoadedScenes.Add(sceneName); PlayerLoop.sceneLoad = true; }
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex.ToString());
     }
 }

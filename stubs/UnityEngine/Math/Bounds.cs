@@ -8,7 +8,6 @@ namespace UnityEngine
         public Vector3 center, extents;
         public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 
-        public Vector3 size { get => extents * 2f; set => extents = value * 0.5f; }
         public Vector3 min => center - extents;
         public Vector3 max => center + extents;
 
@@ -32,7 +31,5 @@ namespace UnityEngine
             distance = tMin;
             return tMin <= tMax;
         }
-
-        public override string ToString() => $"Center: {center}, Extents: {extents}";
     }
 }

@@ -9,6 +9,5 @@ namespace UnityEngine
 
         public Material(Shader shader) { }
         public void SetColor(string name, Color value) => colors[name] = value;
-        public Color GetColor(string name) => colors.GetValueOrDefault(name);
     }
 }

@@ -4,6 +4,5 @@ namespace UnityEngine
     public sealed class Shader : Object
     {
         Shader() { }
-        public static Shader Find(string name) => new Shader { name = name };
     }
 }
