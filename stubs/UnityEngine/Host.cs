@@ -128,7 +128,7 @@ namespace UnityEngine
                 while (!i.cancelled && i.due <= Time.timeD + 1e-5)
                 {
                     if (!i.owner) { i.cancelled = true; break; }
-                    if (i.rate < 0) i.cancelled = true; else i.due += Math.Max(i.rate, 1e-4);
+                    i.due += Math.Max(i.rate, 1e-4);
                     Messages.Send(i.owner, i.method);
                 }
             invokes.RemoveAll(i => i.cancelled);

@@ -1,13 +1,9 @@
-// Stand-in for UnityEngine's Material (named colors are kept).
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine's Material (colours set on it are not drawn, so they are not kept).
 namespace UnityEngine
 {
     public class Material : Object
     {
-        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-
         public Material(Shader shader) { }
-        public void SetColor(string name, Color value) => colors[name] = value;
+        public void SetColor(string name, Color value) { }
     }
 }
