@@ -283,9 +283,9 @@ public class FinalHorrorManagerEP2 : MonoBehaviour
     IEnumerator CreeperLookDone3Wait()
     {
         yield return new WaitForSeconds(12.5f);
-        // This step checks death instead of searching, so it still runs after CallJoeWait has
-        // cleared searching.
-        if (!gm.isDead)
+        // This step checks death and the chase instead of searching, so it still runs after
+        // CallJoeWait has cleared searching.
+        if (!gm.isDead && !hauting)
         {
             creeperOnDoorAnimator.applyRootMotion = false;
             assiliantNavMesh.speed = 1f;

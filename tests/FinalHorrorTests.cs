@@ -54,15 +54,15 @@ public class FinalHorrorTests
         var k = h.closetScript = A<MotelRoomCloset>(M("closet", V(4, 1, 1)));
         Box(k.gameObject, Vector3.one, true); A<Animation>(k.gameObject); A<AudioSource>(k.gameObject); A<isPlayerHere>(k.gameObject); k.player = p;
         h.creeperLookHere1 = M("look 1", V(1, 0, 1.5f)).transform; h.creeperLookHere2 = M("look 2", V(-2, 0, 1.5f)).transform;
-        h.creeperLookHere3 = M("look 3", V(2, 0, 1.5f)).transform;
+        h.creeperLookHere3 = M("look 3", V(2, 0, 1.5f)).transform; h.creeperLookHere4 = M("look 4", V(-2, 0, -1)).transform;
         f.flashLight = M("flash"); A<Light>(f.flashLight); A<AudioSource>(f.flashLight).clip = Scene.Clip("flash");
         f.flashViewTrigger = A<ViewTrigger>(M("flash seen", V(0, 1.6f, -4)));
         var m = h.micProcess = A<micProcess>(A<micInput>(M("mic")).gameObject);
         (m.fill, m.soundSlider) = (Scene.Add<Image>("fill"), Scene.Add<Slider>("slider"));
         Wire(h); Wire(f);
         Scene.Play();
-        Microphone.Feed(new float[128]);
         R(0.02f);
+        Microphone.Feed(new float[128]);
         return h;
     }
 
@@ -191,6 +191,13 @@ public class FinalHorrorTests
         R(0.1f); Assert.True(h.hauting && !h.closetScript.opened);
         R(0.4f); Assert.True(h.closetScript.opened);
         R(6); Assert.True(h.GetComponent<gameManager>().isDead && !h.searching && !h.joeSneak.activeSelf);
+
+        // Found during the wait after the third look: that wait's walk does not slow the chase.
+        h = BreakIn(true, true);
+        R(14.2f);
+        Microphone.Feed(Enumerable.Repeat(0.5f, 128).ToArray());
+        R(0.2f); h.player.transform.position = V(60, 0, 1);
+        R(13); Assert.True(h.hauting && At(h, h.creeperOnDoor.transform, 8) && h.creeperOnDoor.GetComponent<UnityEngine.AI.NavMeshAgent>().speed == 3);
     }
 
     [Fact]
