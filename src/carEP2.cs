@@ -39,6 +39,8 @@ public class carEP2 : MonoBehaviour
     [HideInInspector] public bool inCar;
     private bool canDrive = false;
     private bool engineStartPlay;
+    // A W press seen in Update, kept for the next physics step's GetInput.
+    private bool startPressed;
     private bool breakdownLightsCalled = false;
 
     //Car stuch
@@ -266,7 +268,7 @@ public class carEP2 : MonoBehaviour
 
         if (!escPhoneManager.isPaused)
         {
-
+            if (canDrive && Input.GetKeyDown(KeyCode.W)) startPressed = true;
 
             // Near standstill, between -0.3 and 1, the player may get out; canGetOut also works as
             // a latch so the audio fades only run once per change of state.
@@ -632,7 +634,7 @@ public class carEP2 : MonoBehaviour
             // only count.
             if (PlayerPrefs.GetInt("LogsSettled") == 1)
             {
-                if (Input.GetKeyDown(KeyCode.W))
+                if (startPressed)
                 {                   
                     engineStartAS.clip = engineFailStart;
                     carBody.SetColor("_EmissionColor", Color.black);
@@ -680,6 +682,7 @@ public class carEP2 : MonoBehaviour
                 }
             }           
         }
+        startPressed = false;
     }
 
     void OnCollisionEnter(Collision collision)

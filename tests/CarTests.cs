@@ -178,10 +178,13 @@ public class CarTests
         GetOut();
         PlayerPrefs.SetInt("LogsSettled", 1);
         Click(c); Host.Run(1.6f);
+        // A frame long enough for several physics steps still counts the press once.
+        Host.FrameDelta = 0.05f;
         Scene.Tap(KeyCode.W);
+        Host.FrameDelta = 0.02f;
         Assert.Equal(new[] { c.engineFailStart }, c.engineStartAS.played);
         Host.Run(2.9f);
-        Assert.False(c.batterySmoke.isPlaying);
+        Assert.False(c.batterySmoke.isPlaying || Line == S("CarWouldntStart"));
         Host.Run(0.2f);
         Assert.True(c.batterySmoke.isPlaying);
         Assert.Equal(new[] { c.eerieSound }, c.eerieAS.played);
