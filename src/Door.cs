@@ -71,13 +71,15 @@ public class Door : MonoBehaviour {
 			}
 		} else {
 
-			distance = Vector3.Distance(transform.position, player.transform.position);
+			if(player != null){
+				distance = Vector3.Distance(transform.position, player.transform.position);
+			}
 			ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 
 			if(Input.GetButtonDown("Fire1") || Input.GetKeyDown(KeyCode.F)){
 				RaycastHit Hit;
 			
-				if (distance < 2 && Physics.Raycast (ray, out Hit) && Hit.collider.gameObject.tag == "Door") {
+				if (distance < 2 && Physics.Raycast (ray, out Hit) && Hit.collider.gameObject == gameObject) {
 						gameObject.GetComponent<Animation>().Play("MotelMainDoorClose");
 						opened = false;
 						doorSource.PlayOneShot(doorClose);

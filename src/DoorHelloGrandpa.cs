@@ -64,9 +64,7 @@ public class DoorHelloGrandpa : MonoBehaviour {
 			ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			RaycastHit Hit;
 
-			// Any collider tagged Door within reach opens this door, not only this object's own
-			// collider.
-			if (Input.GetButtonDown ("Fire1") && distance < 2 && Physics.Raycast (ray, out Hit) && Hit.collider.gameObject.tag == "Door" && !thisIsAnExitDoor) {
+			if (Input.GetButtonDown ("Fire1") && distance < 2 && Physics.Raycast (ray, out Hit) && Hit.collider.gameObject == gameObject && !thisIsAnExitDoor) {
 
 				helloGrandpaOBJ.SetActive(false);
 				gameObject.GetComponent<Animation>().Play("DoorOpenInv");
@@ -76,7 +74,7 @@ public class DoorHelloGrandpa : MonoBehaviour {
 
 			}
 
-			else if (Input.GetButtonDown ("Fire1") && distance < 2 && Physics.Raycast (ray, out Hit) && Hit.collider.gameObject.tag == "Door" && thisIsAnExitDoor && ((PlayerPrefs.GetInt("InvaderSeen1") != 1) || PlayerPrefs.GetInt("Invader1Sorted") != 0)) {
+			else if (Input.GetButtonDown ("Fire1") && distance < 2 && Physics.Raycast (ray, out Hit) && Hit.collider.gameObject == gameObject && thisIsAnExitDoor && ((PlayerPrefs.GetInt("InvaderSeen1") != 1) || PlayerPrefs.GetInt("Invader1Sorted") != 0)) {
 					
 				sub.ShowSubAndClose(Defto.getText("I didn't wanna go out that night"));
 				player.GetComponent<AudioSource>().PlayOneShot(theAudioList.getHesitation(), 0.3f);
@@ -97,7 +95,7 @@ public class DoorHelloGrandpa : MonoBehaviour {
 				if(Input.GetButtonDown("Fire1") || Input.GetKeyDown(KeyCode.F)){
 					RaycastHit Hit;
 				
-					if (distance < 2 && Physics.Raycast (ray, out Hit) && Hit.collider.gameObject.tag == "Door") {
+					if (distance < 2 && Physics.Raycast (ray, out Hit) && Hit.collider.gameObject == gameObject) {
 							gameObject.GetComponent<Animation>().Play("DoorCloseInv");
 							opened = false;
 							doorSource.PlayOneShot(doorClose);
