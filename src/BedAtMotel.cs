@@ -163,6 +163,7 @@ public class BedAtMotel : MonoBehaviour
         // starts at about 4.1 s and the scene loads at about 12.1 s.
         if(PlayerPrefs.GetInt("Intoxicated") == 1)
         {
+            inBed = true;
             yield return new WaitForSeconds(0.1f);
             blackPanel.CrossFadeAlpha(1f, blackFadeTime, true);
             yield return new WaitForSeconds(4f);

@@ -20,7 +20,7 @@ public class copCar : MonoBehaviour
         if (other.gameObject == copCarStopper && speed > 0) { 
             // Applied once per physics step while inside the stopper, so the slowdown ignores
             // deltaTime.
-            speed -= 0.1f;
+            speed = Mathf.Max(0, speed - 0.1f);
         }
     }
 

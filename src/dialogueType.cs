@@ -162,7 +162,7 @@ public class dialogueType : MonoBehaviour
 
 				break;
 			}
-			else if (visibleCount < totalVisibleCharacters && breakTyping)
+			else if (visibleCount <= totalVisibleCharacters && breakTyping)
 			{
 				breakTyping = false;
 				isRevealing = false;

@@ -274,6 +274,7 @@ public class food : MonoBehaviour
         this.gameObject.transform.localPosition = new Vector3(0, 0, 0);
         this.gameObject.transform.localRotation = foodHere.localRotation;
         foodInHand = false;
+        crouchText.enabled = false;
 
     }
 

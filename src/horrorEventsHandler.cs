@@ -11,6 +11,8 @@ using UnityEngine.UI;
 public class horrorEventsHandler : MonoBehaviour
 {
     bool once = false;
+    // Counts hide-room entries, so a countdown from an earlier visit can tell it is stale.
+    int hideRoomEntries;
     bool doorOnce = false;
     public bool playerInHideRoom = false;
     public bool shatterDone = false;
@@ -113,7 +115,7 @@ public class horrorEventsHandler : MonoBehaviour
         if(once == false && playerInHideRoom == true && shatterDone == false)
         {
             
-            StartCoroutine(StillInHideRoom());
+            StartCoroutine(StillInHideRoom(++hideRoomEntries));
             once = true;
         }
 
@@ -140,8 +142,8 @@ public class horrorEventsHandler : MonoBehaviour
             intruderFootsteps.transform.position = Vector3.Lerp(intruderFootsteps.transform.position, footstepsHere.transform.position, Time.deltaTime);
         }
 
-        // Plays again every frame the player stands in the zone, restarting the clip each time.
-        if(floorCreakPlayerHere.playerHere == true && shatterDone == true && !ending)
+        // Plays while the player stands in the zone, once the last creak has finished.
+        if(floorCreakPlayerHere.playerHere == true && shatterDone == true && !ending && !FloorCreak.GetComponent<AudioSource>().isPlaying)
         {
             FloorCreak.GetComponent<AudioSource>().Play();
         }
@@ -191,9 +193,10 @@ public class horrorEventsHandler : MonoBehaviour
     /// Windows and the walking figure appear after 8 seconds in the hide room; the shatter follows
     /// 11 more seconds later (3 in test). Leaving at either check cancels and re-arms.
     /// </summary>
-    IEnumerator StillInHideRoom()
+    IEnumerator StillInHideRoom(int entry)
     {
         yield return new WaitForSeconds(8f);
+        if (entry != hideRoomEntries) yield break;
         if (playerInHideRoom == true && shatterDone == false)
         {
             if (litWindows != null)

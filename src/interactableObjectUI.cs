@@ -32,7 +32,7 @@ public class interactableObjectUI : MonoBehaviour
             Debug.DrawRay(Camera.main.transform.position, ray.direction);
             
         }
-        // With no tags set, or when the ray hits nothing, the dot keeps its last state.
+        // With no tags set, or when the ray hits nothing, the dot is off.
         if (Physics.Raycast(ray,out hit) && interactableTags.Length !=0)
         {
             
@@ -53,6 +53,10 @@ public class interactableObjectUI : MonoBehaviour
                 
             }
             
+        }
+        else
+        {
+            dot.enabled = false;
         }
     }
 }

@@ -19,6 +19,8 @@ public class sofaSwitch : MonoBehaviour {
     public Image blackPanel;
     public float blackFadeTime = 1f;
     public bool sitBool;
+    // Set while a sit-down or stand-up fade runs, so clicks and Space wait for it to finish.
+    bool switching;
     public Transform sofaFoodParent, playerFoodParent;
     public GameObject getUpText;
     escPhone escP;
@@ -45,13 +47,12 @@ public class sofaSwitch : MonoBehaviour {
         if (Input.GetButtonDown("Fire1") && distance < 3f
             && Physics.Raycast(ray, out raycastHit) && raycastHit.collider.gameObject == gameObject
             && !escP.isPaused
-            && !sitBool) {
+            && !sitBool && !switching) {
             StartCoroutine(SitOnSofa());
         }
 
         // sitBool only becomes true after the fade ends, so Space is ignored while sitting down.
-        // Repeated Space presses during the stand-up fade start extra coroutines.
-        if (Input.GetKeyDown(KeyCode.Space) && !escP.isPaused && sitBool) {
+        if (Input.GetKeyDown(KeyCode.Space) && !escP.isPaused && sitBool && !switching) {
             StartCoroutine(GetUpFromSofa());
             // Throwing is enabled when getting up with a finished meal, even before the fade
             // completes.
@@ -62,6 +63,7 @@ public class sofaSwitch : MonoBehaviour {
     }
 
     IEnumerator SitOnSofa() {
+        switching = true;
         blackPanel.CrossFadeAlpha(1, blackFadeTime, true);
         // The extra 0.5 s keeps the screen black while objects move.
         yield return new WaitForSeconds(blackFadeTime + 0.5f);
@@ -80,9 +82,11 @@ public class sofaSwitch : MonoBehaviour {
         mainPlayer.SetActive(false);
         sofaPlayer.SetActive(true);
         sitBool = true;
+        switching = false;
     }
 
     IEnumerator GetUpFromSofa() {
+        switching = true;
         blackPanel.CrossFadeAlpha(1, blackFadeTime, true);
         yield return new WaitForSeconds(blackFadeTime + 0.5f);
         getUpText.SetActive(false);
@@ -104,7 +108,7 @@ public class sofaSwitch : MonoBehaviour {
         foodLight.SetActive(false);
 
         print("got up from sofa");
-        // Cleared last, so Space cannot start a new stand-up before the swap completes.
         sitBool = false;
+        switching = false;
     }
 }

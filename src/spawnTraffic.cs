@@ -20,7 +20,7 @@ public class spawnTraffic : MonoBehaviour {
     }
 
     void OnTriggerEnter(Collider other) {
-        if (other.tag == "Car") {
+        if (other.tag == "Car" && van != null) {
             van.SetActive(true);
             triggered = true;
         }
