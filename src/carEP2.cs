@@ -588,8 +588,8 @@ public class carEP2 : MonoBehaviour
     private void HandleSpeedPointer()
     {
         // The needle rests at -96.5 degrees and turns one degree per unit of speed.
-        Quaternion localWheelRot = Quaternion.Euler(speedPointer.localEulerAngles.x, speedPointer.localEulerAngles.y, -96.5f - speed);
-        speedPointer.localRotation = Quaternion.Lerp(speedPointer.localRotation, localWheelRot, 2 * Time.fixedDeltaTime);
+        Quaternion localPointerRot = Quaternion.Euler(speedPointer.localEulerAngles.x, speedPointer.localEulerAngles.y, -96.5f - speed);
+        speedPointer.localRotation = Quaternion.Lerp(speedPointer.localRotation, localPointerRot, 2 * Time.fixedDeltaTime);
     }
 
     IEnumerator CalcSpeed()

@@ -113,10 +113,10 @@ public class itemPick : MonoBehaviour
                         if (stealingSaid == false)
                         {
                             sub.ShowSubAndClose(CYDARIALocalizedText.GetLocalizedText("ep2_subs", "StealingItem"), 5f);
-                            GameObject steamAch = GameObject.FindGameObjectWithTag("SteamManager");
-                            if(steamAch)
+                            GameObject steamManager = GameObject.FindGameObjectWithTag("SteamManager");
+                            if(steamManager)
                             {
-                                steamAch.GetComponent<global::steamAch>().UnlockAchievement("SHOPLIFT");
+                                steamManager.GetComponent<steamAch>().UnlockAchievement("SHOPLIFT");
                             }
                             
                             stealingSaid = true;
