@@ -135,7 +135,7 @@ public class BedAtMotel : MonoBehaviour
     }
 
     /// <summary>
-    /// Space does nothing until this is called. The shown code never sets canGetUp back to false.
+    /// Space does nothing until this is called. Nothing sets canGetUp back to false.
     /// </summary>
     public void OnCanGetUp()
     {

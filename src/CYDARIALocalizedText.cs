@@ -7,7 +7,6 @@ public static class CYDARIALocalizedText
     /// </summary>
     public static string GetLocalizedText(string table, string key)
     {
-        var translationResult = LocalizationSettings.StringDatabase.GetLocalizedString(table, key);
-        return translationResult;
+        return LocalizationSettings.StringDatabase.GetLocalizedString(table, key);
     }
 }

@@ -7,7 +7,6 @@ public static class Defto
     /// </summary>
     public static string getText(string text)
     {
-        var translationResult = LocalizationSettings.StringDatabase.GetLocalizedString("home", text);
-        return translationResult ?? text;
+        return LocalizationSettings.StringDatabase.GetLocalizedString("home", text) ?? text;
     }
 }

@@ -5,8 +5,6 @@ public class audioList : MonoBehaviour
     public AudioClip[] hesitation;
     public AudioClip randHesitation;
 
-    int index;
-
     // Start is called before the first frame update
     void Start()
     {
@@ -25,8 +23,7 @@ public class audioList : MonoBehaviour
     /// </summary>
     public AudioClip getHesitation()
     {
-        index = Random.Range(0, hesitation.Length);
-        randHesitation = hesitation[index];
+        randHesitation = hesitation[Random.Range(0, hesitation.Length)];
 
         return randHesitation;
     }

@@ -58,8 +58,7 @@ public class carSpawner : MonoBehaviour
     {
         // The float Range includes both ends, so with the defaults the wait is from 5 to 10
         // seconds.
-        float i = Random.Range(this.minTime, this.maxTime);
-        yield return new WaitForSeconds(i);
+        yield return new WaitForSeconds(Random.Range(this.minTime, this.maxTime));
         SpawnCar();
     }
 }

@@ -89,8 +89,7 @@ public class introSubChain : MonoBehaviour
         else
         {
             print("Text ended");
-            GameObject gm = GameObject.FindGameObjectWithTag("GM");
-            gm.GetComponent<gameManager>().StartScene();
+            GameObject.FindGameObjectWithTag("GM").GetComponent<gameManager>().StartScene();
 
         }
         // Disabling stops Update here, so later key input goes only to the next text.

@@ -62,17 +62,15 @@ public class openBlinds : MonoBehaviour {
             CancelInvoke("ScaleUp");
             return;
         }
-        SkinnedMeshRenderer mesh = blind.GetComponent<SkinnedMeshRenderer>();
         // Post-increment sets the old value, so the last weight set before stopping is 99, not
         // 100.
-        mesh.SetBlendShapeWeight(0, mSize++);
+        blind.GetComponent<SkinnedMeshRenderer>().SetBlendShapeWeight(0, mSize++);
     }
     void ScaleDown(){
         if(mSize <= 0){
             CancelInvoke("ScaleDown");
             return;
         }
-        SkinnedMeshRenderer mesh = blind.GetComponent<SkinnedMeshRenderer>();
-        mesh.SetBlendShapeWeight(0, mSize--);
+        blind.GetComponent<SkinnedMeshRenderer>().SetBlendShapeWeight(0, mSize--);
     }
 }
