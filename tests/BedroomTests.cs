@@ -10,16 +10,14 @@ public class BedroomTests
     static sleepCamRaycast W; static showThisSub S; static escPhone E; static Door Dr;
     static AudioSource Amb, Builder; static dialogueType Typed;
 
-    static escPhone Esc(gameManager gm) { var e = gm.gameObject.AddComponent<escPhone>(); e.phoneCanvas = Scene.Make("phone"); return e; }
-
     // Bedroom: bed at the origin, walking player 1.5 units off, bed player in bed, alarm clock near.
     static void Room(bool dark = false, bool test = true, bool inBed = true)
     {
         Scene.New();
         var gm = Scene.GM(test);
-        E = Esc(gm);
+        E = Scene.Phone(gm.gameObject);
         S = Scene.Subtitles();
-                Main = Scene.Make("player", "Player", new Vector3(0, 0, -1.5f));
+        Main = Scene.Make("player", "Player", new Vector3(0, 0, -1.5f));
         Main.AddComponent<FirstPersonAIO>().ControllerPause();
         var pc = Scene.MainCamera(Main.transform.position, Main.transform);
         var bc = Scene.MainCamera(Vector3.zero, (BedP = Scene.Make("bed player")).transform).gameObject;
@@ -102,7 +100,7 @@ public class BedroomTests
     public void BedAndSofaLooksTurnTheSofaWithinClamps()
     {
         Scene.New();
-        E = Esc(Scene.GM());
+        E = Scene.Phone(Scene.GM().gameObject);
         var bed = Scene.Add<sleepyMouseLook>("bed cam", parent: Scene.Make("bed body").transform);
         var sofa = Scene.Add<sofaMouseLook>("sofa cam", parent: Scene.Make("sofa body").transform);
         (bed.playerBody, sofa.playerBody) = (bed.transform.parent, sofa.transform.parent);

@@ -12,7 +12,7 @@ public class CarTests
     {
         Scene.New();
         Gm = Scene.GM(test);
-        Gm.gameObject.AddComponent<escPhone>().phoneCanvas = Scene.Make("phone");
+        Scene.Phone(Gm.gameObject);
         var sm = Gm.gameObject.AddComponent<soundManager>();
         sm.ambienceSound = Scene.Sound("ambience"); sm.initaialVolume = 0.2f; sm.maxVolume = 0.8f;
         var bm = Gm.gameObject.AddComponent<carBreakdownEventManager>();

@@ -22,7 +22,7 @@ public class FoodTests
     {
         Scene.New();
         var gm = Scene.GM(test);
-        gm.gameObject.AddComponent<escPhone>().phoneCanvas = Scene.Make("phone");
+        Scene.Phone(gm.gameObject);
         S = Scene.Subtitles();
         Cr = Scene.Add<Text>("crouch", "CrouchUI");
         P = (St = Scene.Add<playerStats>("player", "Player")).gameObject;

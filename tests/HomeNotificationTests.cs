@@ -2,6 +2,7 @@ using Lean.Gui;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static PhoneTests;
 
 public class HomeNotificationTests
 {
@@ -13,8 +14,7 @@ public class HomeNotificationTests
     {
         Scene.New();
         var gm = Scene.GM().gameObject;
-        var p = gm.AddComponent<escPhone>();
-        p.phoneCanvas = Scene.Make("phone");
+        var p = Scene.Phone(gm);
         p.scrollB = new[] { Scene.Add<Scrollbar>("scroll") };
         n = gm.AddComponent<notifCaller>();
         foreach (var f in typeof(notifCaller).GetFields())
@@ -26,21 +26,12 @@ public class HomeNotificationTests
         player = Scene.Add<BoxCollider>("player", "Player", new Vector3(0, 0, -50)).transform;
     }
 
-    static T Zone<T>(float x) where T : Component
-    {
-        var c = Scene.Add<BoxCollider>(typeof(T).Name, position: new Vector3(x, 0, 0));
-        c.isTrigger = true;
-        return c.gameObject.AddComponent<T>();
-    }
-
     static void Walk(params float[] xs)
     {
         foreach (var x in xs) { player.position = new Vector3(x, 0, 0); Host.Frame(); }
         player.position = new Vector3(0, 0, -50);
         Host.Frame();
     }
-
-    static bool On(GameObject[] a) => a[0].activeSelf;
 
     [Fact]
     public void EnteringTheFirstTriggerSendsMomsMessagesOnce()

@@ -11,7 +11,7 @@ public class HomeworkTests
     {
         Scene.New();
         var gm = Scene.GM();
-        gm.gameObject.AddComponent<escPhone>().phoneCanvas = Scene.Make("phone");
+        Scene.Phone(gm.gameObject);
         var s = Scene.Subtitles();
         Scene.Add<Text>("crouch", "CrouchUI");
         var (o, cam) = (Scene.Make("player"), Scene.MainCamera(Vector3.zero));

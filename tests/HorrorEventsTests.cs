@@ -35,7 +35,7 @@ public class HorrorEventsTests
         Scene.New();
         X = 0;
         var gm = Scene.GM();
-        gm.gameObject.AddComponent<escPhone>().phoneCanvas = M();
+        Scene.Phone(gm.gameObject);
         Wire(gm.gameObject.AddComponent<notifCaller>());
         H = Wire(gm.gameObject.AddComponent<horrorEventsHandler>());
         Scene.Subtitles();

@@ -29,7 +29,7 @@ public class LogBarrierTests
         Click(g.transform.position); Run(1);
         Assert.Equal(Text("ep2_subs", "ItWasHeavy"), Line(sub));
         Assert.True(PlayerPrefs.GetInt("LogMoved") == 1 && !drag.mute && !rb.isKinematic && parent.eulerAngles.y > 5);
-        var at = p.transform.position; float y = parent.eulerAngles.y;
+        var at = p.transform.position; float y;
         void To(float deg, float r, bool? mute, bool turns)
         {
             p.transform.position = Quaternion.Euler(0, parent.eulerAngles.y + deg, 0) * Vector3.forward * r; y = parent.eulerAngles.y; Run(0.5f);

@@ -14,8 +14,7 @@ public class MotelDoorTests
     {
         Scene.New();
         gm = Scene.GM();
-        esc = gm.gameObject.AddComponent<escPhone>();
-        esc.phoneCanvas = Scene.Make("phone");
+        esc = Scene.Phone(gm.gameObject);
         tj = gm.gameObject.AddComponent<TommyJumpscareManager>();
         tj.tommyJumpscare = Scene.Sound("tommy scare").gameObject;
         gm.gameObject.AddComponent<FinalHorrorManagerEP2>().enabled = false;

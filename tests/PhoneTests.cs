@@ -14,9 +14,8 @@ public class PhoneTests
     {
         Scene.New();
         var gm = Scene.GM(test).gameObject;
-        p = gm.AddComponent<escPhone>();
+        p = Scene.Phone(gm);
         n = gm.AddComponent<notifCallerEP2>();
-        p.phoneCanvas = Scene.Make("phone");
         p.scrollB = new[] { Scene.Add<Scrollbar>("scroll") };
         p.bar1 = Scene.Add<Image>("bar1"); p.bar2 = Scene.Add<Image>("bar2");
         p.bar3 = Scene.Add<Image>("bar3"); p.bar4 = Scene.Add<Image>("bar4");
@@ -38,7 +37,7 @@ public class PhoneTests
 
     static Transform Body(string tag) { var b = Scene.Add<BoxCollider>(tag, tag, new Vector3(0, 0, -50)); return b.transform; }
 
-    static T Zone<T>(float x) where T : Component
+    internal static T Zone<T>(float x) where T : Component
     {
         var c = Scene.Add<BoxCollider>(typeof(T).Name + x, position: new Vector3(x, 0, 0));
         c.isTrigger = true;
@@ -49,7 +48,7 @@ public class PhoneTests
 
     static void Go(Transform who, float x) { who.position = new Vector3(x, 0, 0); Host.Frame(); who.position = new Vector3(0, 0, -50); Host.Frame(); }
 
-    static bool On(GameObject[] a) => a[0].activeSelf;
+    internal static bool On(GameObject[] a) => a[0].activeSelf;
 
     [Fact]
     public void EscapeOpensThePhoneWithTheBarsOfTheLastCrossedNetworkAndClosesIt()

@@ -1,4 +1,3 @@
-using System;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -64,10 +63,14 @@ public static class Scene
         return go.AddComponent<showThisSub>();
     }
 
-    public static Camera MainCamera(Vector3 position, Transform parent = null)
+    public static Camera MainCamera(Vector3 position, Transform parent = null) => Add<Camera>("Main Camera", "MainCamera", position, parent);
+
+    // The phone menu on the GM object, with the canvas its Start hides.
+    public static escPhone Phone(GameObject gm)
     {
-        var cam = Add<Camera>("Main Camera", "MainCamera", position, parent);
-        return cam;
+        var e = gm.AddComponent<escPhone>();
+        e.phoneCanvas = Make("phone");
+        return e;
     }
 
     /// <summary>Turns the main camera at a point and clicks there (Fire1 down for one frame).</summary>

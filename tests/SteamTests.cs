@@ -19,8 +19,7 @@ public class SteamTests
     {
         Scene.New();
         Steam();
-        var esc = Scene.GM().gameObject.AddComponent<escPhone>();
-        esc.phoneCanvas = Scene.Make("phone canvas");
+        var esc = Scene.Phone(Scene.GM().gameObject);
         Scene.Play();
         Host.Frame();
         esc.isPaused = true;

@@ -114,7 +114,7 @@ public class TrafficTests
     public void TheCarOrPlayerCrashingEndsTheRunOnce(bool byCar)
     {
         New();
-        var gm = GM(false); var phone = gm.gameObject.AddComponent<escPhone>(); phone.phoneCanvas = Make("phone");
+        var gm = GM(false); var phone = Phone(gm.gameObject);
         var c = Box("crash", V(0, 9), 1, true).AddComponent<crashOnCollision>();
         c.audios = new[] { Sound("music", 99) }; c.glitchBeforeQuit = Clip("glitch");
         c.eerie = Sound("eerie"); c.deathSound = Sound("death"); c.heartBeatAS = Sound("heart");
